@@ -44,7 +44,7 @@ public class fadeInMainMenu : MonoBehaviour
     /// </summary>
     void fadeOut_menu()
     {
-        SceneManager.LoadScene("main Menu");
+        SceneManager.LoadScene("Main menu");
     }
 
 }

@@ -106,7 +106,7 @@ public class menuButtons : MonoBehaviour
         optionsPanelMain.SetActive(true);
         optionsPanelControls.SetActive(false);
         optionsPanelHelp1.SetActive(false);
-        optionsPanelHelp1.SetActive(false);
+        optionsPanelHelp2.SetActive(false);
     }
 
         public void ShowHelpPanel1()
