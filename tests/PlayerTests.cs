@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Level;
 
 // Job 1: move and jump (playerCharacter).
 public class PlayerTests : SceneTest
@@ -7,7 +8,7 @@ public class PlayerTests : SceneTest
     [Fact]
     public void JumpsOnlyFromTheGroundAfterTheCooldownAndWalks()
     {
-        GameObject player = Player();
+        GameObject player = Build();
         var body = player.GetComponent<Rigidbody2D>();
         var anim = player.GetComponent<Animator>();
 
@@ -35,10 +36,10 @@ public class PlayerTests : SceneTest
     [Fact]
     public void AddsAMovingPlatformsSpeedAndMovesVerticallyWithoutGravity()
     {
-        GameObject player = Player();
+        GameObject player = Build();
         var body = player.GetComponent<Rigidbody2D>();
         GameObject platform = Obj("platform", typeof(BoxCollider2D), typeof(Rigidbody2D));
-        platform.layer = 9;
+        platform.layer = platformLayer;
         platform.transform.position = new Vector3(0, -1.1f);
         platform.GetComponent<Rigidbody2D>().velocity = new Vector2(3, 0);
         Input.SetAxis("Horizontal", 1);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -6,19 +5,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from an empty engine, builds its objects as a scene holds them and steps frames.
+/// Each test starts from an empty engine, builds its objects as a scene holds them (Level, from the
+/// example) and steps frames.
 /// </summary>
 public abstract class SceneTest
 {
     protected SceneTest() => Engine.Reset();
-
-    protected static GameObject Obj(string name, params Type[] components)
-    {
-        var o = new GameObject(name);
-        foreach (Type type in components)
-            o.AddComponent(type);
-        return o;
-    }
 
     protected static void Step(int frames = 1) => Engine.Step(frames);
 
@@ -30,22 +22,5 @@ public abstract class SceneTest
         Step();
         foreach (string key in keys)
             Input.SetKey(key, false);
-    }
-
-    protected static GameObject Player()
-    {
-        GameObject player = Obj("PlayerCharacter", typeof(Rigidbody2D), typeof(Animator), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(playerCharacter));
-        player.tag = "Player";
-        var groundCheck = new GameObject("groundCheck");
-        groundCheck.transform.parent = player.transform;
-        groundCheck.transform.localPosition = new Vector3(0, -1);
-        var character = player.GetComponent<playerCharacter>();
-        character.groundCheck = groundCheck.transform;
-        character.groundLayer = 1 << 8;
-        character.platformLayer = 1 << 9;
-        GameObject ground = Obj("ground", typeof(BoxCollider2D));
-        ground.layer = 8;
-        ground.transform.position = new Vector3(0, -1);
-        return player;
     }
 }
