@@ -50,6 +50,7 @@ public static class Level
         GameObject arm = Child("arm", player.transform, new Vector3(-1, 0), typeof(SpriteRenderer), typeof(Animator), typeof(gunAndArm));
         arm.GetComponent<gunAndArm>().charSr = player.GetComponent<SpriteRenderer>();
         GameObject shot = Obj("bullet", typeof(Rigidbody2D), typeof(Animator), typeof(CircleCollider2D), typeof(bullet));
+        shot.tag = "bullet";
         shot.SetActive(false);
         Child("spawnPoint", arm.transform, new Vector3(4, 1), typeof(bulletSpawn)).GetComponent<bulletSpawn>().bullet = shot.GetComponent<Rigidbody2D>();
         return player;

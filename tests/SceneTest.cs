@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using static Level;
 using Xunit;
 
 // The engine state is static, so tests run one at a time.
@@ -14,6 +16,13 @@ public abstract class SceneTest
 
     protected static void Step(int frames = 1) => Engine.Step(frames);
 
+    protected static bool StepUntil(Func<bool> done, int frames = 1000)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+            Step();
+        return done();
+    }
+
     // Holds the keys for one frame.
     protected static void Press(params string[] keys)
     {
@@ -22,5 +31,34 @@ public abstract class SceneTest
         Step();
         foreach (string key in keys)
             Input.SetKey(key, false);
+    }
+
+    // A meteor prefab as boss and greyCannon hold it, kept inactive; a shot activates its meteor.
+    protected static Rigidbody2D Meteor(string name)
+    {
+        GameObject o = Obj(name, typeof(Rigidbody2D), typeof(Animator), typeof(CircleCollider2D), typeof(meteor));
+        o.tag = "interact";
+        o.GetComponent<meteor>().active = false;
+        o.SetActive(false);
+        return o.GetComponent<Rigidbody2D>();
+    }
+
+    protected static boss Boss()
+    {
+        Obj("spit", typeof(AudioSource));
+        Obj("explode", typeof(AudioSource));
+        Obj("bossHit", typeof(AudioSource), typeof(AudioSource));
+        var b = Obj("boss", typeof(Rigidbody2D), typeof(Animator), typeof(boss)).GetComponent<boss>();
+        b.spawnpoint = b.transform;
+        b.interObjectGrey = Meteor("grey");
+        b.interObjectBlack = Meteor("black");
+        return b;
+    }
+
+    protected static Collider2D Hit(string tag = "interact")
+    {
+        GameObject o = Obj("contact", typeof(BoxCollider2D));
+        o.tag = tag;
+        return o.GetComponent<Collider2D>();
     }
 }

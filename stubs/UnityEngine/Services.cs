@@ -35,7 +35,11 @@ namespace UnityEngine
             if (down)
                 held.Add(name);
             else
+            {
+                // A release ends the hold, so the next press is a new one.
                 held.Remove(name);
+                heldBefore.Remove(name);
+            }
         }
 
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
