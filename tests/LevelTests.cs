@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 using static Level;
 
@@ -121,16 +120,7 @@ public class LevelTests : SceneTest
         Obj("click", typeof(AudioSource));
         Obj("musicPlayer", typeof(AudioSource), typeof(AudioSource));
         Obj("bulletSounds", typeof(AudioSource)).transform.parent = Obj("sfx").transform;
-        var menu = Obj("gameController", typeof(gameController)).GetComponent<gameController>();
-        menu.mainPanel = Obj("mainPanel");
-        menu.menu = Obj("menu");
-        menu.options = Obj("options");
-        menu.optionsMain = Obj("optionsMain");
-        menu.controls = Obj("controls");
-        menu.controls1 = Obj("controls1");
-        menu.controls2 = Obj("controls2");
-        menu.musicSlider = Obj("musicSlider", typeof(Slider)).GetComponent<Slider>();
-        menu.sfxSlider = Obj("sfxSlider", typeof(Slider)).GetComponent<Slider>();
+        var menu = Wired<gameController>("gameController");
         return menu;
     }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using static Level;
 using Xunit;
 
@@ -31,6 +33,18 @@ public abstract class SceneTest
         Step();
         foreach (string key in keys)
             Input.SetKey(key, false);
+    }
+
+    // The script on its own object, each public GameObject, Slider and Animator field joined to an object named after it.
+    protected static T Wired<T>(string name) where T : MonoBehaviour
+    {
+        var script = Obj(name, typeof(T)).GetComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields())
+            if (field.FieldType == typeof(GameObject))
+                field.SetValue(script, new GameObject(field.Name));
+            else if (field.FieldType == typeof(Slider) || field.FieldType == typeof(Animator))
+                field.SetValue(script, new GameObject(field.Name).AddComponent(field.FieldType));
+        return script;
     }
 
     // A meteor prefab as boss and greyCannon hold it, kept inactive; a shot activates its meteor.
