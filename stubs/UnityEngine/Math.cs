@@ -15,13 +15,7 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 
-        // Returns the target itself on arrival, so scripts may compare it exactly.
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            Vector2 d = target - current;
-            float distance = d.magnitude;
-            return distance <= maxDistanceDelta || distance == 0 ? target : current + d * (maxDistanceDelta / distance);
-        }
+        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) => Vector3.MoveTowards(current, target, maxDistanceDelta);
 
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
@@ -46,11 +40,12 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
 
+        // Returns the target itself on arrival, so scripts may compare it exactly.
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
             Vector3 d = target - current;
             float distance = d.magnitude;
-            return distance <= maxDistanceDelta || distance == 0 ? target : current + d * (maxDistanceDelta / distance);
+            return distance <= maxDistanceDelta ? target : current + d * (maxDistanceDelta / distance);
         }
 
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
@@ -100,6 +95,6 @@ namespace UnityEngine
     {
         static readonly System.Random source = new System.Random();
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)source.NextDouble() * (maxInclusive - minInclusive);
-        public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? source.Next(minInclusive, maxExclusive) : minInclusive;
+        public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
     }
 }
