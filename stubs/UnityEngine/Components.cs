@@ -79,7 +79,7 @@ namespace UnityEngine
     // An orthographic camera: world units map to screen pixels around the camera's position.
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
+        const float orthographicSize = 5;
 
         public static Camera main => Engine.objects.Where(o => o.tag == "MainCamera" && o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
