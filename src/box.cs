@@ -21,7 +21,7 @@ public class box : MonoBehaviour
     /* These three variablles control how fast the object ought to be going currently because there are functions to 
      * control specific movement like when yellow is selected and when blue on it's own is selected.*/
     private float up, side, addSide, speedDecr = 1, dontMove = 1;
-    private bool yellowFirstTime, holding;
+    private bool yellowFirstTime = true, holding;
     public bool active = true, isRed, isBlue, isYellow;
 
     /* fields to set at beginning */

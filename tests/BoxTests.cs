@@ -16,12 +16,11 @@ public class BoxTests : SceneTest
         box crate = Box(new Vector3(0, 0));
         crate.sourceForYellow = Obj("shooter").transform;
         crate.sourceForYellow.position = new Vector3(3, 0);
-        var flags = crate.GetComponent<Animator>();
         var body = crate.GetComponent<Rigidbody2D>();
-        Step();
-        flags.SetBool("isRed", red);
-        flags.SetBool("isBlue", blue);
-        flags.SetBool("isYellow", yellow);
+        // The colours as a scene sets them, before the box's first frame.
+        crate.isRed = red;
+        crate.isBlue = blue;
+        crate.isYellow = yellow;
         Step();
         Assert.Equal(new Vector2(x, y), body.velocity);
         Assert.Equal(constraints, body.constraints);
@@ -42,19 +41,24 @@ public class BoxTests : SceneTest
     {
         GameObject player = Build();
         boss b = Boss();
+        b.transform.position = new Vector3(5, 3);
         b.timeTillSpawn = 0.1f;
         Assert.True(StepUntil(() => GameObject.Find("grey(Clone)")));
         Step();
         var rock = GameObject.Find("grey(Clone)").GetComponent<meteor>();
         Assert.Equal(new Vector2(0, -30), rock.GetComponent<Rigidbody2D>().velocity);
 
+        Press("3");
         Press("mouse0");
         GameObject.Find("bullet(Clone)").SendMessage("OnTriggerEnter2D", rock.GetComponent<Collider2D>());
         Step();
         Assert.True(rock.active);
         Assert.Same(player.transform, rock.sourceForYellow);
-        Assert.True(rock.GetComponent<Animator>().GetBool("isRed"));
-        Assert.Equal(new Vector2(0, 2), rock.GetComponent<Rigidbody2D>().velocity);
+        Assert.True(rock.GetComponent<Animator>().GetBool("isYellow"));
+        // Yellow slides it away from the player at speedVal per second, its height held.
+        Vector3 start = rock.transform.position;
+        Step(50);
+        Assert.Equal(start + new Vector3(2, 0), rock.transform.position);
     }
 
     [Fact]
