@@ -64,9 +64,8 @@ public class gameController : MonoBehaviour
         else
         {
             sfxSlider.value = PlayerPrefs.GetFloat("soundVolume");
-            // This walks this object's own children, while changeSFXVolume walks the children of
-            // "sfx", so the saved value reaches different sources at load than on slider change.
-            foreach (Transform child in transform)
+            // Walks the children of "sfx", as changeSFXVolume does.
+            foreach (Transform child in sfx.transform)
             {
                 AudioSource[] sound = child.GetComponents<AudioSource>(); /* gets all the sound affects*/
                 foreach (AudioSource s in sound)

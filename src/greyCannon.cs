@@ -97,7 +97,7 @@ public class greyCannon : MonoBehaviour
                     else if (blackshot != 0)
                         {
                             // With blackshot 3, shots 3, 6, 9… are black.
-                            if (shotNum % blackshot != 0)
+                            if (shotNum % blackshot == 0)
                             {
                                 anim.SetBool("isBlack", true);
                             }

@@ -54,9 +54,8 @@ public class menuButtons : MonoBehaviour
         else
         {
             sfxSlider.value = PlayerPrefs.GetFloat("soundVolume");
-            // Start applies sound volume to this object's children, while changeSFXVolume uses the
-            // children of "sfx".
-            foreach (Transform child in transform)
+            // Start applies sound volume to the children of "sfx", as changeSFXVolume does.
+            foreach (Transform child in sfx.transform)
             {
                 foreach (AudioSource item in child.GetComponents<AudioSource>())
                 {

@@ -65,9 +65,11 @@ public class BossTests : SceneTest
     [InlineData(3, "grey grey black")]
     public void BlackshotChoosesTheColourOfEachShot(float blackshot, string shots)
     {
-        Cannon().blackshot = blackshot;
+        greyCannon cannon = Cannon();
+        cannon.blackshot = blackshot;
         Assert.True(StepUntil(() => Object.FindObjectsOfType<meteor>().Length == 3));
         Assert.Equal(shots, Shots());
+        Assert.Equal(shots.EndsWith("black"), cannon.GetComponent<Animator>().GetBool("isBlack"));
     }
 
     [Fact]

@@ -162,8 +162,10 @@ public class LevelTests : SceneTest
     [Fact]
     public void VolumeSlidersSaveAndApplyAndMainMenuLoads()
     {
+        PlayerPrefs.SetFloat("soundVolume", 0.6f);
         gameController menu = PauseMenu();
         Step();
+        Assert.Equal(0.6f, GameObject.Find("bulletSounds").GetComponent<AudioSource>().volume);
         menu.musicSlider.value = 0.3f;
         menu.changeMusicVolume();
         menu.sfxSlider.value = 0.4f;

@@ -51,6 +51,15 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
+    public void SavedSoundVolumeReachesTheSfxSourcesAtStart()
+    {
+        PlayerPrefs.SetFloat("soundVolume", 0.3f);
+        MainMenu();
+        Step();
+        Assert.Equal(0.3f, GameObject.Find("click").GetComponent<AudioSource>().volume);
+    }
+
+    [Fact]
     public void MenuButtonsFadeQuitAndLoadScenes()
     {
         menuButtons menu = MainMenu();
@@ -105,12 +114,14 @@ public class MenuTests : SceneTest
     public void ControlsPictureHeightFollowsProgress()
     {
         var picture = Obj("controls", typeof(levelCheckControls)).GetComponent<levelCheckControls>();
+        picture.transform.parent = Obj("canvas").transform;
+        picture.transform.parent.position = new Vector3(5, 0);
         (picture.begin, picture.mid, picture.end) = (1, 2, 3);
         foreach ((float level, float y) in new[] { (9f, 1f), (17f, 2f), (18f, 3f) })
         {
             PlayerPrefs.SetFloat("highestLevel", level);
             Step();
-            Assert.Equal(y, picture.transform.localPosition.y);
+            Assert.Equal(new Vector3(0, y), picture.transform.localPosition);
         }
     }
 
