@@ -80,7 +80,7 @@ public class boss : MonoBehaviour
             delay -= Time.deltaTime;
             if (delay <= 0)
             {
-                if (shotNum % blackshot != 0)
+                if (shotNum % blackshot == 0)
                 {
                     anim.SetBool("isBlack", true);
                 }

@@ -132,10 +132,10 @@ public class box : MonoBehaviour
             }
 
             // rounds off because overshooting velocity vector seemed to happen a lot.
-            Math.Round(addSide / speedDecr, 1);
+            side = (float)Math.Round(addSide / speedDecr, 1);
 
             // final velocity
-            rb.velocity = new Vector2(addSide / speedDecr, up / speedDecr);
+            rb.velocity = new Vector2(side, up / speedDecr);
         }
         
     }

@@ -132,9 +132,8 @@ public class greyCannon : MonoBehaviour
                         // originalTime.
                         spawnTimer = Random.Range(originalTime/1.5f, originalTime);
                     }
-                }
-                    // Runs on every frame of the fire window, not only on the spawn frame.
                     aud.Play();
+                    }
                 }
 
                 if (copy != null)
