@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-// Jobs 7, 9 and 10: the boss, cannons and spike traps.
+// The boss, cannons and spike traps.
 public class BossTests : SceneTest
 {
     static string Shots() => string.Join(" ", Object.FindObjectsOfType<meteor>().Select(m => m.name.Replace("(Clone)", "")));

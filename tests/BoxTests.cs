@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-// Jobs 5, 6, 8, 20 and 21: coloured boxes, meteors, freezing after the boss, colour props and try-out keys.
+// Coloured boxes, meteors, freezing after the boss, colour props and try-out keys.
 public class BoxTests : SceneTest
 {
     [Theory]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-// Jobs 2, 3, 4, 13, 14 and 15: the colour gun, its shots, pickup, colour display and crosshair.
+// The colour gun, its shots, pickup, colour display and crosshair.
 public class GunTests : SceneTest
 {
     [Fact]

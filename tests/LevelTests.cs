@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Level;
 
-// Jobs 11, 12, 16, 17, 18 and 19: deadly platforms, collider removers, progress, level end, pause menu, music.
+// Deadly platforms, collider removers, progress, level end, pause menu, music.
 public class LevelTests : SceneTest
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Level;
 
-// Jobs 22 to 29: main menu, level locks, controls picture, menu music, fade events, cutscenes and credits.
+// Main menu, level locks, controls picture, menu music, fade events, cutscenes and credits.
 public class MenuTests : SceneTest
 {
     static menuButtons MainMenu()

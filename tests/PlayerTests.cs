@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-// Job 1: move and jump (playerCharacter).
+// Moving and jumping (playerCharacter).
 public class PlayerTests : SceneTest
 {
     [Fact]
