@@ -36,7 +36,7 @@ public class bulletSpawn : MonoBehaviour
         {
             // Velocity is reapplied every frame along the bullet's own right axis, so the spawn
             // rotation sets the direction.
-            copy.velocity = (Vector2)(copy.transform.right * speed);
+            copy.velocity = copy.transform.right * speed;
         }
     }
 }

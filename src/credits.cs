@@ -27,7 +27,7 @@ public class credits : MonoBehaviour
 
         // An exact compare works because MoveTowards returns the target itself on arrival. The
         // trigger is set again every frame after that.
-        if(transform.position.y == 13.5f)
+        if(transform.position.y == target.y)
         {
             fade.SetTrigger("mainMenuFade");
         }

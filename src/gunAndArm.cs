@@ -52,7 +52,7 @@ public class gunAndArm : MonoBehaviour
                     right = false;
                 }
                 /* makes sure bullet spawns correctly on gun */
-                transform.GetChild(0).GetComponent<Transform>().localPosition = new Vector3(4, -1, 0);
+                transform.GetChild(0).localPosition = new Vector3(4, -1, 0);
             }
             else
             {
@@ -64,7 +64,7 @@ public class gunAndArm : MonoBehaviour
                 sr.flipY = false;
                 transform.localPosition = new Vector3(-1, 0, 0);
                 /* make sure bullet spawns correctly on gun */
-                transform.GetChild(0).GetComponent<Transform>().localPosition = new Vector3(4, 1, 0);
+                transform.GetChild(0).localPosition = new Vector3(4, 1, 0);
             }
             anim.SetBool("isGun", isGun);
 
