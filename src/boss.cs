@@ -158,11 +158,11 @@ public class boss : MonoBehaviour
         if (transform.position.x >= 7 && right)
         {
             right = false;
-            getDirection();
+            flipDirection();
         }
         else if (transform.position.x <= -7 && right == false)
         {
-            getDirection();
+            flipDirection();
             right = true;
         }
     }
@@ -176,11 +176,11 @@ public class boss : MonoBehaviour
         if (transform.position.y <= -2.8 && right == true)
         {
             right = false;
-            getDirection();
+            flipDirection();
         }
         else if (transform.position.y >= 3.3 && right == false)
         {
-            getDirection();
+            flipDirection();
             right = true;
         }
     }
@@ -193,7 +193,7 @@ public class boss : MonoBehaviour
     /// <summary>
     /// Toggles between 1 and -1.
     /// </summary>
-    void getDirection()
+    void flipDirection()
     {
         if(direction == 1)
         {

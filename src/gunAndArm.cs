@@ -100,17 +100,17 @@ public class gunAndArm : MonoBehaviour
                 /* brings to next colour in list. resets to 0 which is default */
                 if (Input.GetMouseButtonDown(1))
                 {
-                    int in1 = anim.GetInteger("colour");
+                    int colour = anim.GetInteger("colour");
                     // Cycles up to highestGun and wraps; with highestGun 1 the order is 0, 1, 0.
-                    if (in1 + 1 > highestGun)
+                    if (colour + 1 > highestGun)
                     {
-                        in1 = 0;
+                        colour = 0;
                     }
                     else
                     {
-                        in1 += 1; 
+                        colour += 1; 
                     }
-                    anim.SetInteger("colour", in1);
+                    anim.SetInteger("colour", colour);
                     aud.Play();
                 }
             }

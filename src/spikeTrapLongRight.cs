@@ -23,7 +23,7 @@ public class spikeTrapLongRight : MonoBehaviour
     private bool atEnd;
     private bool mRight;
     private bool mLeft;
-    private bool curr;
+    private bool moveQueued;
     private Vector3 pos;
     private int rightRandTime, leftRandTime;
     private float timeTillSpawn;
@@ -55,7 +55,7 @@ public class spikeTrapLongRight : MonoBehaviour
     {
         /* move controller begins here, this controls the entire movement for both spike traps. Different 
          * if statements control what is moving and how long it should take to move. If the spike trap
-         * is moving, the moveLeft function is called, which takes the platform through its warning, 
+         * is moving, the moveSpike function is called, which takes the platform through its warning, 
          * end and original positions. If the boss is gone, the platform returns to its original position.
          */
         if (GameObject.Find("boss") != null)
@@ -79,19 +79,19 @@ public class spikeTrapLongRight : MonoBehaviour
             timeTillSpawn -= Time.deltaTime;
         }
         else if (timeTillSpawn <= 0 && !moving
-            && !curr && GameObject.Find("boss") != null)
+            && !moveQueued && GameObject.Find("boss") != null)
         {
             move();
         }
         if (rightSpike && moving)
         {
-            moveLeft();
+            moveSpike();
         }
 
         /* only move this platform if a bool in questio is true, start the animation off as a warning */
         if (!rightSpike && moving)
         {
-            moveLeft();
+            moveSpike();
         }
     }
     /* getting the spikeright into its warning state */
@@ -108,8 +108,8 @@ public class spikeTrapLongRight : MonoBehaviour
                 atOrig = false;
                 Debug.Log("at warning becomes true");
                 moving = false;  /* stop movement */
-                curr = true; /* ensure it cant fall down now */
-                // Calling move after 2 seconds turns moving back on and clears curr, so the drop
+                moveQueued = true; /* ensure it cant fall down now */
+                // Calling move after 2 seconds turns moving back on and clears moveQueued, so the drop
                 // begins.
                 Invoke("move", 2f); /* invoke to override moving in future, ensure this doesnt happen again */
             }
@@ -162,7 +162,7 @@ public class spikeTrapLongRight : MonoBehaviour
     }
 
     /* start the movement process by warning player of intentions */
-    private void moveLeft()
+    private void moveSpike()
     {
         // Only one of the three steps acts per frame, chosen by atOrig, atWarning and atEnd.
         warningRightSpike();
@@ -174,6 +174,6 @@ public class spikeTrapLongRight : MonoBehaviour
     private void move()
     {
         moving = !moving;
-        curr = false;
+        moveQueued = false;
     }
 }
